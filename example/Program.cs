@@ -206,9 +206,9 @@ public static class World
 	public static bool Command(string command)
 	{
 		string[] w = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		float N(int i) => float.Parse(w[i], CultureInfo.InvariantCulture);
 		try
 		{
-			float[] n = w.Skip(1).Select(s => float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : float.NaN).ToArray();
 			switch (w.FirstOrDefault())
 			{
 				case "track":
@@ -224,29 +224,29 @@ public static class World
 					Engine.Run(0.02f);
 					break;
 				case "tap":
-					Engine.Finger(TouchPhase.Began, n[0], n[1]);
-					Engine.Finger(TouchPhase.Ended, n[0], n[1]);
+					Engine.Finger(TouchPhase.Began, N(1), N(2));
+					Engine.Finger(TouchPhase.Ended, N(1), N(2));
 					break;
 				case "drag":
-					Engine.Finger(TouchPhase.Began, n[0], n[1]);
-					for (int i = 1; i <= 10; i++) Engine.Finger(TouchPhase.Moved, n[0] + (n[2] - n[0]) * i / 10, n[1] + (n[3] - n[1]) * i / 10);
-					Engine.Finger(TouchPhase.Ended, n[2], n[3]);
+					Engine.Finger(TouchPhase.Began, N(1), N(2));
+					for (int i = 1; i <= 10; i++) Engine.Finger(TouchPhase.Moved, N(1) + (N(3) - N(1)) * i / 10, N(2) + (N(4) - N(2)) * i / 10);
+					Engine.Finger(TouchPhase.Ended, N(3), N(4));
 					break;
 				case "turn":
 					Transform cam = Find("ARCamera").transform;
-					cam.rotation = Quaternion.Euler(90, cam.eulerAngles.y + n[0], 0);
+					cam.rotation = Quaternion.Euler(90, cam.eulerAngles.y + N(1), 0);
 					Engine.Run(0.02f);
 					break;
 				case "resume": Engine.ApplicationPause(false); break;
-				case "wait": Engine.Run(n[0]); break;
+				case "wait": Engine.Run(N(1)); break;
 				case "show": Console.Write(Engine.Show(w.Length > 1 ? Find(w[1]) : null)); break;
 				case "quit": return false;
 				default: Console.WriteLine("commands: track, click, tap, drag, turn, resume, wait, show, quit"); break;
 			}
 		}
-		catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException)
+		catch (Exception e)
 		{
-			Console.WriteLine(e.Message);
+			Console.WriteLine(e is IndexOutOfRangeException ? "a value is missing: " + command : e.Message);
 		}
 		return true;
 	}
