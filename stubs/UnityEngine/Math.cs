@@ -23,7 +23,8 @@ namespace UnityEngine
 	{
 		Vector3 euler;
 		public static Quaternion Euler(float x, float y, float z) => new Quaternion { euler = new Vector3(x, y, z) };
-		public Vector3 eulerAngles => new Vector3((euler.x % 360 + 360) % 360, (euler.y % 360 + 360) % 360, (euler.z % 360 + 360) % 360);
+		public Vector3 eulerAngles => new Vector3(Wrap(euler.x), Wrap(euler.y), Wrap(euler.z));
+		static float Wrap(float degrees) => (degrees % 360 + 360) % 360;
 
 		public static Vector3 operator *(Quaternion q, Vector3 v)
 		{
