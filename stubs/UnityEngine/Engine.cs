@@ -43,10 +43,11 @@ namespace UnityEngine
 		{
 			Time.time = ++frame * Time.deltaTime;
 			foreach (MonoBehaviour b in Live().Where(b => !b.started))
-			{
-				b.started = true;
-				b.Send("Start");
-			}
+				if (b.enabled && b.gameObject.activeInHierarchy)
+				{
+					b.started = true;
+					b.Send("Start");
+				}
 			Send("FixedUpdate");
 			// The finger reaches the collider under it.
 			if (Input.GetMouseButtonDown(0))
