@@ -19,6 +19,12 @@ public class PlayVideo : MonoBehaviour
 		InputController.DoubleTapped += HandleDoubleTap;
 	}
 
+	void OnDestroy()
+	{
+		InputController.SingleTapped -= HandleSingleTap;
+		InputController.DoubleTapped -= HandleDoubleTap;
+	}
+
 	void OnApplicationPause(bool tf){
 		if(!tf){
 			// On resume from fullscreen playback the screen returns to portrait.

@@ -113,6 +113,7 @@ public class SceneController : MonoBehaviour {
 		ChildPlayed[] childs = this.transform.GetComponentsInChildren<ChildPlayed> ();
 
 		if (childs.Length > 0) {
+			bool shown = false;
 			foreach (ChildPlayed child in childs) {
 				if (child.transform.gameObject.activeSelf) {
 					child.played = child.played + 1;
@@ -122,8 +123,12 @@ public class SceneController : MonoBehaviour {
 					} else {
 						guiBtn.enalbeSpeaker(true);
 					}
-					soundControl ();
+					shown = true;
 				}
+			}
+			// Once for all shown children, so the tutorial callback is scheduled once.
+			if (shown) {
+				soundControl ();
 			}
 		} else {
 			if(Audio != null) {

@@ -143,6 +143,8 @@ public class JobTests
 	[Fact]
 	public void TappedVideoPlaysOnItsTextureOrFullscreenInLandscape()
 	{
+		// A reloaded scene: the taps reach only its own PlayVideo.
+		Start(0, "wait 0.02");
 		Start(0, "track Target3", "tap 240 545");
 		VideoPlayerHelper video = Get<VideoPlaybackBehaviour>("Video").VideoPlayer;
 		Assert.Equal(VideoPlayerHelper.MediaState.PLAYING, video.GetStatus());
@@ -205,7 +207,12 @@ public class JobTests
 	{
 		PlayerPrefs.DeleteAll();
 		World.Build();
-		Run("track Target1", "wait 3.1");
+		// Two shown children: the first stage still waits for the narration's end.
+		World.Find("Sun").AddComponent<ChildPlayed>();
+		World.Find("Mercury").AddComponent<ChildPlayed>();
+		Run("track Target1", "wait 0.1");
+		Assert.False(Get<Button>("Orbit").interactable);
+		Run("wait 3");
 		Assert.True(Get<Button>("Orbit").interactable);
 		Assert.True(Get<HandUIControl>("Hand").Active);
 		Assert.Equal(World.Find("Orbit").transform.position, World.Find("Hand").transform.position);

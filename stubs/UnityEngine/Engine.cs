@@ -14,12 +14,12 @@ namespace UnityEngine
 		internal static int frame;
 		static GameObject held;
 
-		// Drops every object of the last scene and the tap listeners.
+		// Drops every object of the last scene: its behaviours get OnDisable, then OnDestroy.
 		public static void NewScene()
 		{
 			foreach (GameObject g in objects.Where(g => g.transform.parent == null).ToArray()) g.SetActive(false);
+			foreach (MonoBehaviour b in objects.SelectMany(g => g.components).OfType<MonoBehaviour>()) b.Send("OnDestroy");
 			objects.Clear();
-			InputController.Drop();
 			held = null;
 		}
 

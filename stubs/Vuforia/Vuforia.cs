@@ -75,8 +75,6 @@ public class InputController : MonoBehaviour
 			SingleTapped?.Invoke();
 		}
 	}
-
-	internal static void Drop() => SingleTapped = DoubleTapped = null;
 }
 
 public class VideoPlaybackUIEventHandler : MonoBehaviour
