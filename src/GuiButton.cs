@@ -81,7 +81,7 @@ public class GuiButton : MonoBehaviour {
 		activeScene.speakerControl ();
 	}
 
-	public void enalbeSpeaker(bool b) {
+	public void enableSpeaker(bool b) {
 		speaker.interactable = b;
 	}
 

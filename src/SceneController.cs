@@ -119,9 +119,9 @@ public class SceneController : MonoBehaviour {
 					child.played = child.played + 1;
 					if (child.played <= 1) {
 						Audio.Play ();
-						guiBtn.enalbeSpeaker(false);
+						guiBtn.enableSpeaker(false);
 					} else {
-						guiBtn.enalbeSpeaker(true);
+						guiBtn.enableSpeaker(true);
 					}
 					shown = true;
 				}
@@ -133,9 +133,9 @@ public class SceneController : MonoBehaviour {
 		} else {
 			if(Audio != null) {
 				if (scenePlayed >= 2) {
-					guiBtn.enalbeSpeaker (true);
+					guiBtn.enableSpeaker (true);
 				} else {
-					guiBtn.enalbeSpeaker (false);
+					guiBtn.enableSpeaker (false);
 					soundControl();
 				}
 			}
@@ -170,12 +170,12 @@ public class SceneController : MonoBehaviour {
 					stopSounds ();
 					Audio.Play ();
 					autoplay = false;
-					guiBtn.enalbeSpeaker (false);
+					guiBtn.enableSpeaker (false);
 				}
 			} else if (scenePlayed <= 1 && !autoplay) {
-				guiBtn.enalbeSpeaker (true);
+				guiBtn.enableSpeaker (true);
 			} else if (scenePlayed >= 2) {
-				guiBtn.enalbeSpeaker (true);
+				guiBtn.enableSpeaker (true);
 			}
 		}
 	}
